@@ -1,0 +1,331 @@
+namespace FB2ReNamer
+{
+	using System;
+	using System.Text.RegularExpressions;
+	using System.Windows.Forms;
+	using System.IO;
+
+	using ICSharpCode.SharpZipLib.Zip;
+
+	public partial class Form1 : Form
+	{
+		public int numZip = 0;
+		public int numFB2 = 0;
+		public int numDub = 0;
+		public int numSimilar = 0;
+
+		public bool aplWork = false;
+		/// <summary>
+		/// True saves results as .fb2.zip, false as plain .fb2; this is set from the checkboxes
+		/// when a run starts.
+		/// </summary>
+		public bool zipFinishBook = true;
+
+		private string MUICurrentFolder = "Current Folder: ";
+		private string MUICurrentFile = "Current File: ";
+		private string MUICurrentNewName = "Current FB2 book new name: ";
+		private string MUIbuttonWork = "Stop";
+		private string MUIbuttonWait = "ReName";
+		private string MUINumZip = "Zip files: ";
+		private string MUINumFB2 = "FB2 books: ";
+		private string MUINumDub = "Dubs: ";
+		private string MUINumSimilar = "Similars: ";
+
+		private string MUIerrorDir1 = "You must write path to real folder";
+		private string MUIerrorDir2 = "Directory not found";
+
+		public Form1()
+		{
+			this.InitializeComponent();
+			this.textBox1.Text = ConfigParser.Instance.ReadConfigValue("dir", string.Empty);
+			this.checkBox_SortLang.Checked = ConfigParser.Instance.ReadBoolValue("SortLang", true);
+			this.checkBox_SortCollection.Checked = ConfigParser.Instance.ReadBoolValue("SortCollection", false);
+			this.checkBox_SortVer.Checked = ConfigParser.Instance.ReadBoolValue("SortVer", true);
+			// Any stored value other than "*.fb2.zip" selects plain .fb2 output.
+			if (ConfigParser.Instance.ReadConfigValue("zip", "*.fb2.zip") == "*.fb2.zip")
+			{
+				this.checkBoxFType_FB2_ZIP.Checked = true;
+				this.checkBoxFType_FB2.Checked = false;
+			}
+			else
+			{
+				this.checkBoxFType_FB2_ZIP.Checked = false;
+				this.checkBoxFType_FB2.Checked = true;
+			}
+			this.checkBox_delFirstBook.Checked = ConfigParser.Instance.ReadBoolValue("DeleteSimilarFirst",false);
+			this.checkBox_delSecondBook.Checked = ConfigParser.Instance.ReadBoolValue("DeleteSimilarSecond",false);
+			this.checkBox_delSmallSimilar.Checked = ConfigParser.Instance.ReadBoolValue("DeleteSimilarSmall",false);
+
+			checkBoxFType_FB2.Text  ="*.fb2";
+			checkBoxFType_FB2_ZIP.Text = "*.fb2.zip";
+			
+			checkBox_SortVer.Text = "Sort by Version";
+			checkBox_SortLang.Text = "Sort by Language";
+			checkBox_SortCollection.Text = "Sort by Collection";
+			checkBox_delFirstBook.Text = "Delete first similar";
+			checkBox_delSecondBook.Text = "Delete second similar";
+			checkBox_delSmallSimilar.Text = "Delete smaller similar";
+
+			// The interface is switched to Russian only when the region's English name is exactly
+			// "Russia"; every other region keeps the English texts set above.
+			if (System.Globalization.RegionInfo.CurrentRegion.EnglishName == "Russia")
+			{
+				checkBox_SortVer.Text = "Сохранять разные версии книг";//Save different version of book
+				checkBox_SortLang.Text = "Сортировать по языку книги";//Sort by Language
+				checkBox_SortCollection.Text = "Сортировать по сборникам"; //Sort by Collection
+				checkBox_delFirstBook.Text = "Удалять похожие книги (Первые)"; //Delete first similar
+				checkBox_delSecondBook.Text = "Удалять похожие книги (вторые)"; //Delete second similar
+				checkBox_delSmallSimilar.Text = "Удалять похожие книги (меньшего размера)"; //Delete smaller similar
+
+				MUINumZip = "Zip Файлы: ";
+				MUINumFB2 = "FB2 Книги: ";
+				MUINumDub = "Дубликаты: ";
+				MUINumSimilar = "Похожие: ";
+				MUICurrentFolder = "Текущая директория: ";
+				MUICurrentFile = "Текущий файл: ";
+				MUICurrentNewName = "Новое имя книги: ";
+				MUIbuttonWork = "Стоп";
+				MUIbuttonWait = "Переименовать";
+				this.button1.Text = MUIbuttonWait;
+				this.label_current_file.Text = MUICurrentFile;
+				this.label_current_folder.Text = MUICurrentFolder;
+				this.label_current_file_new_name.Text = MUICurrentNewName;
+
+				MUIerrorDir1 = "Введите путь к существующей директории с FB2 книгами";
+				MUIerrorDir2 = "Директория не найдена";
+			}
+		}
+
+		/// <summary>
+		/// Pass false to lock the options while a run is in progress and true to unlock them; the
+		/// button stays enabled either way, so it can act as Stop.
+		/// </summary>
+		private void f_InterFaceBlok(bool Cmd)
+		{
+			this.textBox1.Enabled = Cmd;
+			this.checkBox_SortLang.Enabled = Cmd;
+			this.checkBox_SortVer.Enabled = Cmd;
+			this.checkBox_SortCollection.Enabled = Cmd;
+			this.checkBoxFType_FB2.Enabled = Cmd;
+			this.checkBoxFType_FB2_ZIP.Enabled = Cmd;
+			this.checkBox_delFirstBook.Enabled = Cmd;
+			this.checkBox_delSecondBook.Enabled = Cmd;
+			this.checkBox_delSmallSimilar.Enabled = Cmd;
+		}
+
+		/// <summary>
+		/// Rewrites a string in place into a file-name-safe form. Leading and trailing whitespace
+		/// are trimmed, Latin and Cyrillic letters, digits, '_', '-', '.', ',' and '!' are kept,
+		/// other whitespace becomes a space, '…' becomes "...", ё/Ё become е/Е, and everything else
+		/// becomes '_'. For example, " Мир: том 1? " becomes "Мир_ том 1_". An empty or
+		/// all-whitespace input leaves the string null.
+		/// </summary>
+		private void dFileSystemNameFilter(ref string dStrFilt)
+		{
+			string _TextNew = null;
+			StringReader sr = new StringReader(Regex.Replace(Regex.Replace(dStrFilt, "^\\s+", ""), "\\s+$", ""));
+			string _Char = null;
+			while (sr.Peek() != -1)
+			{
+				_Char = Convert.ToChar(sr.Read()).ToString();
+				if (Regex.IsMatch(_Char, "[0-9a-zA-Zа-яА-Я_-]"))
+				{
+					_TextNew += _Char;
+				}
+				else if (Regex.IsMatch(_Char, "\\s")){
+					_TextNew += " ";
+				}
+				else if (Regex.IsMatch(_Char, "…")){
+					_TextNew += "...";
+				}
+				else if ((_Char == ".") || (_Char == ",") || (_Char == "!"))
+				{
+					_TextNew += _Char;
+				}
+				else if (Regex.IsMatch(_Char, "ё"))
+				{
+					_TextNew += "е";
+				}
+				else if (Regex.IsMatch(_Char, "Ё"))
+				{
+					_TextNew += "Е";
+				}
+				else
+				{
+					_TextNew += "_";
+				}
+			}
+			dStrFilt = _TextNew;
+		}
+
+		/// <summary>
+		/// Zips the book into bkPath + ".zip" and deletes the source file. Nothing happens when
+		/// zipFinishBook is false.
+		/// </summary>
+		private void funkZipBookCompress(string bkPath)
+		{
+			if (zipFinishBook)
+			{
+				using (ZipOutputStream s = new ZipOutputStream(File.Create(bkPath + ".zip")))
+				{
+					//Кодировка имён файлов внутри архива
+					ZipConstants.DefaultCodePage = 866;
+					s.UseZip64 = UseZip64.Off;
+					//Степень сжатия (от 0 до 9). 0 - нет архивации
+					s.SetLevel(6);
+					//Наверное это размер буфера в памяти
+					byte[] buffer = new byte[4096];
+					//Пишем фаил в архив
+					ZipEntry entry = new ZipEntry(Path.GetFileName(bkPath));
+					entry.DateTime = DateTime.Now;
+					s.PutNextEntry(entry);
+					using (FileStream fs = File.OpenRead(bkPath))
+					{
+						int sourceBytes;
+						do
+						{
+							//Читаем из книги в буфер
+							sourceBytes = fs.Read(buffer, 0, buffer.Length);
+							//Пишем из буфера в архив
+							s.Write(buffer, 0, sourceBytes);
+						}
+						while (sourceBytes > 0);
+					}
+					//Удаляем книгу
+					File.Delete(bkPath);
+					s.Finish();
+					s.Close();
+				}
+			}
+		}
+
+		public void button1_Click(object sender, EventArgs e)
+		{
+			if (this.aplWork == false)
+			{
+				if (System.IO.Directory.Exists(this.textBox1.Text))
+				{
+					this.f_InterFaceBlok(false);
+					// If both boxes were somehow checked, the plain .fb2 check runs second and
+					// wins.
+					if (this.checkBoxFType_FB2_ZIP.Checked)
+					{
+						this.zipFinishBook = true;
+					}
+					if (this.checkBoxFType_FB2.Checked)
+					{
+						this.zipFinishBook = false;
+					}
+					this.aplWork = true;
+					this.button1.Text = this.MUIbuttonWork;
+
+					// ReNamer runs on the UI thread, and the lines after it run only once it
+					// returns.
+					this.ReNamer(this.textBox1.Text);
+
+					this.button1.Text = this.MUIbuttonWait;
+					this.f_InterFaceBlok(true);
+					this.aplWork = false;
+
+					// The log goes to the current working directory, while settings go to the
+					// executable's folder. The counters are appended as they stand after the run.
+					StreamWriter sw = new StreamWriter(System.Environment.CurrentDirectory + "\\FB2ReNamer.log", true);
+					sw.WriteLine(@"===============================================");
+					sw.WriteLine(@"============ " + System.DateTime.Now.ToString());
+					sw.WriteLine(@"Folder: " + this.textBox1.Text);
+					sw.WriteLine("Zip - " + numZip);
+					sw.WriteLine("fb2 - " + numFB2);
+					sw.WriteLine("Dub - " + numDub);
+					sw.WriteLine("Similar - " + numSimilar);
+					sw.Close();
+
+					// Settings are saved only after a completed run, never when the folder check
+					// fails.
+					ConfigParser.Instance["dir"] = this.textBox1.Text;
+					ConfigParser.Instance["SortLang"] = checkBox_SortLang.Checked.ToString();
+					ConfigParser.Instance["SortCollection"] = checkBox_SortCollection.Checked.ToString();
+					ConfigParser.Instance["SortVer"] = checkBox_SortVer.Checked.ToString();
+					ConfigParser.Instance["zip"] = this.checkBoxFType_FB2_ZIP.Checked ? "*.fb2.zip" : "*.fb2";
+					ConfigParser.Instance["DeleteSimilarFirst"] = this.checkBox_delFirstBook.Checked.ToString();
+					ConfigParser.Instance["DeleteSimilarSecond"] = this.checkBox_delSecondBook.Checked.ToString();
+					ConfigParser.Instance["DeleteSimilarSmall"] = this.checkBox_delSmallSimilar.Checked.ToString();
+					ConfigParser.Instance.Save();
+				}
+				else
+				{
+					MessageBox.Show(MUIerrorDir1 , MUIerrorDir2, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+			}
+			else
+			{
+				// Stop only clears the flag and resets the button text; the options stay locked
+				// until the running ReNamer call returns.
+				this.aplWork = false;
+				this.button1.Text = this.MUIbuttonWait;
+			}
+		}
+
+		/// <summary>
+		/// This handler and the next one make the two output-type boxes act like radio buttons, so
+		/// exactly one is always checked.
+		/// </summary>
+		private void checkBoxFType_FB2_ZIP_Click(object sender, EventArgs e)
+		{
+			this.checkBoxFType_FB2_ZIP.Checked = true;
+			this.checkBoxFType_FB2.Checked = false;
+		}
+
+		private void checkBoxFType_FB2_Click(object sender, EventArgs e)
+		{
+			this.checkBoxFType_FB2.Checked = true;
+			this.checkBoxFType_FB2_ZIP.Checked = false;
+		}
+
+		/// <summary>
+		/// Checking any of the three similar-book options clears the other two, so at most one
+		/// deletion rule is active.
+		/// </summary>
+		private void checkBox_delSmallSimilar_Click(object sender, EventArgs e)
+		{
+			if (this.checkBox_delSmallSimilar.Checked)
+			{
+				this.checkBox_delSmallSimilar.Checked = true;
+				this.checkBox_delFirstBook.Checked = false;
+				this.checkBox_delSecondBook.Checked = false;
+			}
+			else
+			{
+				this.checkBox_delSmallSimilar.Checked = false;
+			}
+		}
+
+		private void checkBox_delSecondBook_Click(object sender, EventArgs e)
+		{
+			if (this.checkBox_delSecondBook.Checked)
+			{
+				this.checkBox_delFirstBook.Checked = false;
+				this.checkBox_delSecondBook.Checked = true;
+				this.checkBox_delSmallSimilar.Checked = false;
+			}
+			else
+			{
+				this.checkBox_delSecondBook.Checked = false;
+			}
+		}
+
+		private void checkBox_delFirstBook_Click(object sender, EventArgs e)
+		{
+			if (this.checkBox_delFirstBook.Checked)
+			{
+				this.checkBox_delFirstBook.Checked = true;
+				this.checkBox_delSecondBook.Checked = false;
+				this.checkBox_delSmallSimilar.Checked = false;
+			}
+			else
+			{
+				this.checkBox_delSecondBook.Checked = false;
+			}
+		}
+	}
+}
