@@ -30,7 +30,7 @@ namespace FB2ReNamer
 
 		public ConfigParser()
 		{
-			settings_apppath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			settings_apppath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			if (settings_apppath.IndexOf("file:\\") == 0)
 				settings_apppath = settings_apppath.Replace("file:\\", "");
 			settings_apppath += "\\";

@@ -12,10 +12,7 @@ namespace FB2ReNamer
 		[STAThread]
 		static void Main()
 		{
-			// The check looks in the current working directory, not the executable's folder, so
-			// starting the tool from another directory shows this error even when the library sits
-			// beside the executable.
-			if (File.Exists(System.Environment.CurrentDirectory.ToString() + "\\ICSharpCode.SharpZipLib.dll"))
+			if (File.Exists(Path.GetDirectoryName(Application.ExecutablePath) + "\\ICSharpCode.SharpZipLib.dll"))
 			{
 				Application.EnableVisualStyles();
 				Application.SetCompatibleTextRenderingDefault(false);
