@@ -4,6 +4,9 @@ namespace FB2ReNamer
 	using System.Text.RegularExpressions;
 	using System.Windows.Forms;
 	using System.IO;
+	using System.Collections.Generic;
+	using System.Linq;
+	using System.Xml;
 
 	using ICSharpCode.SharpZipLib.Zip;
 
@@ -197,6 +200,201 @@ namespace FB2ReNamer
 					s.Close();
 				}
 			}
+		}
+
+		/// <summary>
+		/// Renames and sorts every book under dPath, plain .fb2 files and .zip archives holding them,
+		/// into dPath\[lang\]author\[sequence\]name by the options on the form. Returns early when
+		/// aplWork is cleared (Stop).
+		/// </summary>
+		private void ReNamer(string dPath)
+		{
+			this.numZip = 0;
+			this.numFB2 = 0;
+			this.numDub = 0;
+			this.numSimilar = 0;
+			this.f_ShowCounters();
+			//Список берём один раз, чтобы уже разложенная книга не попала в обработку снова
+			string[] _files = Directory.GetFiles(dPath, "*", SearchOption.AllDirectories);
+			foreach (string _file in _files)
+			{
+				if (this.aplWork == false)
+					return;
+				//Файл мог быть удалён при обработке предыдущей книги
+				if (!File.Exists(_file))
+					continue;
+				this.label_current_folder.Text = MUICurrentFolder + Path.GetDirectoryName(_file);
+				this.label_current_file.Text = MUICurrentFile + _file;
+				Application.DoEvents();
+				if (_file.ToLower().EndsWith(".zip"))
+				{
+					this.numZip++;
+					this.f_ShowCounters();
+					//Распаковываем книги рядом с архивом
+					List<string> _books = new List<string>();
+					using (ZipFile zf = new ZipFile(_file))
+					{
+						foreach (ZipEntry entry in zf)
+						{
+							if (entry.IsFile && entry.Name.ToLower().EndsWith(".fb2"))
+							{
+								string _book = Path.GetDirectoryName(_file) + "\\" + Path.GetFileName(entry.Name);
+								using (FileStream fs = File.Create(_book))
+									zf.GetInputStream(entry).CopyTo(fs);
+								_books.Add(_book);
+							}
+						}
+					}
+					if (_books.Count > 0)
+						File.Delete(_file);
+					foreach (string _book in _books)
+						this.f_ReNameBook(dPath, _book);
+				}
+				else if (_file.ToLower().EndsWith(".fb2"))
+				{
+					this.f_ReNameBook(dPath, _file);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Moves one .fb2 book to its new place under dPath, settling a dub or a similar book that
+		/// already stands there, and zips it when zipFinishBook is true. A file that is not
+		/// well-formed XML stays where it is.
+		/// </summary>
+		private void f_ReNameBook(string dPath, string bkPath)
+		{
+			this.numFB2++;
+			this.f_ShowCounters();
+			XmlDocument _doc = new XmlDocument();
+			_doc.XmlResolver = null;
+			try
+			{
+				_doc.Load(bkPath);
+			}
+			catch (XmlException)
+			{
+				return;
+			}
+			XmlNamespaceManager _ns = new XmlNamespaceManager(_doc.NameTable);
+			_ns.AddNamespace("fb", "http://www.gribuser.ru/xml/fictionbook/2.0");
+			string _info = "/fb:FictionBook/fb:description/fb:title-info/";
+			string _lang = this.f_BookValue(_doc, _ns, _info + "fb:lang");
+			string _author = this.f_BookValue(_doc, _ns, _info + "fb:author[1]/fb:last-name") + " "
+				+ this.f_BookValue(_doc, _ns, _info + "fb:author[1]/fb:first-name") + " "
+				+ this.f_BookValue(_doc, _ns, _info + "fb:author[1]/fb:middle-name");
+			_author = Regex.Replace(_author, "\\s+", " ");
+			string _title = this.f_BookValue(_doc, _ns, _info + "fb:book-title");
+			string _seqName = this.f_BookValue(_doc, _ns, _info + "fb:sequence[1]/@name");
+			string _seqNum = this.f_BookValue(_doc, _ns, _info + "fb:sequence[1]/@number");
+			string _version = this.f_BookValue(_doc, _ns, "/fb:FictionBook/fb:description/fb:document-info/fb:version");
+			this.dFileSystemNameFilter(ref _lang);
+			this.dFileSystemNameFilter(ref _author);
+			this.dFileSystemNameFilter(ref _title);
+			this.dFileSystemNameFilter(ref _seqName);
+			this.dFileSystemNameFilter(ref _seqNum);
+			this.dFileSystemNameFilter(ref _version);
+
+			//Новая папка: корень\[язык\]автор\[серия\]
+			string _newDir = dPath;
+			if (this.checkBox_SortLang.Checked && _lang != null)
+				_newDir += "\\" + _lang;
+			if (_author != null)
+				_newDir += "\\" + _author;
+			bool _seqDir = this.checkBox_SortCollection.Checked && _seqName != null;
+			if (_seqDir)
+				_newDir += "\\" + _seqName;
+			//Новое имя: [номер. ]название[ vверсия].fb2, книга без названия сохраняет своё имя
+			string _newName = Path.GetFileName(bkPath);
+			if (_title != null)
+			{
+				_newName = _title;
+				if (_seqDir && _seqNum != null)
+					_newName = _seqNum + ". " + _newName;
+				if (this.checkBox_SortVer.Checked && _version != null)
+					_newName += " v" + _version;
+				_newName += ".fb2";
+			}
+			this.label_current_file_new_name.Text = MUICurrentNewName + _newName;
+			Application.DoEvents();
+
+			string _newPath = _newDir + "\\" + _newName;
+			string _ext = this.zipFinishBook ? ".zip" : string.Empty;
+			if (!this.f_SamePath(_newPath, bkPath) && File.Exists(_newPath + _ext))
+			{
+				byte[] _old = this.f_ReadBook(_newPath + _ext);
+				byte[] _new = File.ReadAllBytes(bkPath);
+				if (_old.SequenceEqual(_new))
+				{
+					//Дубликат
+					this.numDub++;
+					this.f_ShowCounters();
+					File.Delete(bkPath);
+					return;
+				}
+				//Похожая книга
+				this.numSimilar++;
+				this.f_ShowCounters();
+				if (this.checkBox_delSecondBook.Checked || (this.checkBox_delSmallSimilar.Checked && _new.Length <= _old.Length))
+				{
+					File.Delete(bkPath);
+					return;
+				}
+				if (this.checkBox_delFirstBook.Checked || this.checkBox_delSmallSimilar.Checked)
+				{
+					File.Delete(_newPath + _ext);
+				}
+				else
+				{
+					//Обе книги остаются, новая под первым свободным именем "<имя> (N).fb2"
+					string _name = _newPath.Substring(0, _newPath.Length - ".fb2".Length);
+					int i = 1;
+					while (File.Exists(_name + " (" + i + ").fb2" + _ext) && !this.f_SamePath(_name + " (" + i + ").fb2", bkPath))
+						i++;
+					_newPath = _name + " (" + i + ").fb2";
+				}
+			}
+			if (!this.f_SamePath(_newPath, bkPath))
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(_newPath));
+				File.Move(bkPath, _newPath);
+			}
+			this.funkZipBookCompress(_newPath);
+		}
+
+		private string f_BookValue(XmlDocument dDoc, XmlNamespaceManager dNs, string dXPath)
+		{
+			XmlNode _node = dDoc.SelectSingleNode(dXPath, dNs);
+			return (_node == null) ? string.Empty : _node.InnerText;
+		}
+
+		private bool f_SamePath(string dPath1, string dPath2)
+		{
+			return Path.GetFullPath(dPath1) == Path.GetFullPath(dPath2);
+		}
+
+		/// <summary>
+		/// The bytes of the book at bkPath, or of the book inside it when zipFinishBook is true.
+		/// </summary>
+		private byte[] f_ReadBook(string bkPath)
+		{
+			if (this.zipFinishBook == false)
+				return File.ReadAllBytes(bkPath);
+			using (ZipFile zf = new ZipFile(bkPath))
+			using (MemoryStream ms = new MemoryStream())
+			{
+				zf.GetInputStream(0).CopyTo(ms);
+				return ms.ToArray();
+			}
+		}
+
+		private void f_ShowCounters()
+		{
+			this.labelNumZip.Text = MUINumZip + this.numZip;
+			this.labelNumFB2.Text = MUINumFB2 + this.numFB2;
+			this.labelNumDub.Text = MUINumDub + this.numDub;
+			this.labelNumSimilar.Text = MUINumSimilar + this.numSimilar;
+			Application.DoEvents();
 		}
 
 		public void button1_Click(object sender, EventArgs e)
