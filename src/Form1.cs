@@ -220,9 +220,6 @@ namespace FB2ReNamer
 			{
 				if (this.aplWork == false)
 					return;
-				//Файл мог быть удалён при обработке предыдущей книги
-				if (!File.Exists(_file))
-					continue;
 				this.label_current_folder.Text = MUICurrentFolder + Path.GetDirectoryName(_file);
 				this.label_current_file.Text = MUICurrentFile + _file;
 				Application.DoEvents();
