@@ -220,6 +220,9 @@ namespace FB2ReNamer
 			{
 				if (this.aplWork == false)
 					return;
+				//Файл мог быть удалён как первая из похожих книг
+				if (!File.Exists(_file))
+					continue;
 				this.label_current_folder.Text = MUICurrentFolder + Path.GetDirectoryName(_file);
 				this.label_current_file.Text = MUICurrentFile + _file;
 				Application.DoEvents();
@@ -317,9 +320,11 @@ namespace FB2ReNamer
 
 			string _newPath = _newDir + "\\" + _newName;
 			string _ext = this.zipFinishBook ? ".zip" : string.Empty;
-			if (!this.f_SamePath(_newPath, bkPath) && File.Exists(_newPath + _ext))
+			//Книга на месте может остаться от прогона с другим форматом: .fb2.zip или .fb2
+			string _oldPath = File.Exists(_newPath + _ext) ? _newPath + _ext : (this.zipFinishBook ? _newPath : _newPath + ".zip");
+			if (!this.f_SamePath(_newPath, bkPath) && File.Exists(_oldPath))
 			{
-				byte[] _old = this.f_ReadBook(_newPath + _ext);
+				byte[] _old = this.f_ReadBook(_oldPath);
 				byte[] _new = File.ReadAllBytes(bkPath);
 				if (_old.SequenceEqual(_new))
 				{
@@ -339,14 +344,14 @@ namespace FB2ReNamer
 				}
 				if (this.checkBox_delFirstBook.Checked || this.checkBox_delSmallSimilar.Checked)
 				{
-					File.Delete(_newPath + _ext);
+					File.Delete(_oldPath);
 				}
 				else
 				{
 					//Обе книги остаются, новая под первым свободным именем "<имя> (N).fb2"
 					string _name = _newPath.Substring(0, _newPath.Length - ".fb2".Length);
 					int i = 1;
-					while (File.Exists(_name + " (" + i + ").fb2" + _ext) && !this.f_SamePath(_name + " (" + i + ").fb2", bkPath))
+					while ((File.Exists(_name + " (" + i + ").fb2") || File.Exists(_name + " (" + i + ").fb2.zip")) && !this.f_SamePath(_name + " (" + i + ").fb2", bkPath))
 						i++;
 					_newPath = _name + " (" + i + ").fb2";
 				}
@@ -371,11 +376,11 @@ namespace FB2ReNamer
 		}
 
 		/// <summary>
-		/// The bytes of the book at bkPath, or of the book inside it when zipFinishBook is true.
+		/// The bytes of the book at bkPath, or of the book inside it when it is a .zip.
 		/// </summary>
 		private byte[] f_ReadBook(string bkPath)
 		{
-			if (this.zipFinishBook == false)
+			if (!bkPath.ToLower().EndsWith(".zip"))
 				return File.ReadAllBytes(bkPath);
 			using (ZipFile zf = new ZipFile(bkPath))
 			using (MemoryStream ms = new MemoryStream())

@@ -147,6 +147,21 @@ namespace FB2ReNamer.Tests
 		}
 
 		[Fact]
+		public void ZipLeftByAnEarlierRunCountsForPlainOutput()
+		{
+			Options(false, false, "checkBox_delFirstBook");
+			Directory.CreateDirectory(author);
+			Zip(Path.Combine(author, "Пикник на обочине.fb2.zip"), "Пикник на обочине.fb2", Book("utf-8", "Пикник на обочине", "old"));
+			File.WriteAllBytes(Path.Combine(root, "new.fb2"), Book("utf-8", "Пикник на обочине", "newer"));
+
+			form.button1_Click(null, EventArgs.Empty);
+
+			Assert.Equal(Book("utf-8", "Пикник на обочине", "newer"), File.ReadAllBytes(Path.Combine(author, "Пикник на обочине.fb2")));
+			Assert.Single(Directory.GetFiles(root, "*", SearchOption.AllDirectories));
+			Assert.Equal("Similars: 1", Label("labelNumSimilar"));
+		}
+
+		[Fact]
 		public void FilesThatAreNotBooksAreLeftAlone()
 		{
 			Options(false, false);
