@@ -40,30 +40,32 @@ namespace FB2ReNamer
 		{
 			if (File.Exists(settings_apppath + cfgName))
 			{
-				StreamReader sr = new StreamReader(settings_apppath + cfgName, System.Text.Encoding.Unicode);
-				string _line = sr.ReadLine();
-				string[] ss = null;
-				while (_line != null)
+				using (StreamReader sr = new StreamReader(settings_apppath + cfgName, System.Text.Encoding.Unicode))
 				{
-					_line = _line.Trim();
-					if (_line != string.Empty)
+					string _line = sr.ReadLine();
+					string[] ss = null;
+					while (_line != null)
 					{
-						// Only the first '=' separates key from value; the extra pieces are joined
-						// back, so "a=b=c" stores key "a" with value "b=c".
-						ss = _line.Split('=');
-						if (ss.Length > 2)
+						_line = _line.Trim();
+						// A line with no '=' holds no setting and is skipped.
+						if (_line != string.Empty && _line.IndexOf('=') >= 0)
 						{
-							for (int i = 2; i < ss.Length; i++)
-								ss[1] = ss[1] + "=" + ss[i];
+							// Only the first '=' separates key from value; the extra pieces are joined
+							// back, so "a=b=c" stores key "a" with value "b=c".
+							ss = _line.Split('=');
+							if (ss.Length > 2)
+							{
+								for (int i = 2; i < ss.Length; i++)
+									ss[1] = ss[1] + "=" + ss[i];
+							}
+							// When a key repeats in the file, the later line wins.
+							if (hSettings[ss[0]] != null)
+								hSettings.Remove(ss[0]);
+							hSettings.Add(ss[0], ss[1]);
 						}
-						// When a key repeats in the file, the later line wins.
-						if (hSettings[ss[0]] != null)
-							hSettings.Remove(ss[0]);
-						hSettings.Add(ss[0], ss[1]);
+						_line = sr.ReadLine();
 					}
-					_line = sr.ReadLine();
 				}
-				sr.Close();
 			}
 		}
 

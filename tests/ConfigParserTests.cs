@@ -30,7 +30,7 @@ namespace FB2ReNamer.Tests
 			ConfigParser.Instance["dir"] = "first";
 			ConfigParser.Instance["formula"] = "a=b=c";
 			ConfigParser.Instance.Save();
-			File.AppendAllText(_ini, "dir=later\r\n", Encoding.Unicode);
+			File.AppendAllText(_ini, "dir=later\r\nnot a setting\r\n", Encoding.Unicode);
 
 			ConfigParser config = new ConfigParser();
 			config.Load();
