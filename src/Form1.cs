@@ -194,10 +194,10 @@ namespace FB2ReNamer
 						}
 						while (sourceBytes > 0);
 					}
-					//Удаляем книгу
-					File.Delete(bkPath);
 					s.Finish();
 					s.Close();
+					//Удаляем книгу
+					File.Delete(bkPath);
 				}
 			}
 		}
@@ -524,7 +524,7 @@ namespace FB2ReNamer
 			}
 			else
 			{
-				this.checkBox_delSecondBook.Checked = false;
+				this.checkBox_delFirstBook.Checked = false;
 			}
 		}
 	}
