@@ -104,7 +104,7 @@ namespace FB2ReNamer
 				// Entries with an empty key are skipped and not written.
 				if (_key != string.Empty)
 				{
-					_outstr += _key + "=" + (string)ide.Value + "\r\n";
+					_outstr += _key + "=" + ide.Value + "\r\n";
 				}
 			}
 			// With no entries nothing is written, and an existing file stays as it is.
