@@ -47,8 +47,8 @@ namespace FB2ReNamer
 					while (_line != null)
 					{
 						_line = _line.Trim();
-						// A line with no '=' holds no setting and is skipped.
-						if (_line != string.Empty && _line.IndexOf('=') >= 0)
+						// An empty line, or any line with no '=', holds no setting and is skipped.
+						if (_line.IndexOf('=') >= 0)
 						{
 							// Only the first '=' separates key from value; the extra pieces are joined
 							// back, so "a=b=c" stores key "a" with value "b=c".
